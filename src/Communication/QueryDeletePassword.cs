@@ -1,0 +1,16 @@
+namespace ApmdbLib.Communication
+{
+    internal class QueryDeletePassword : BaseQueryPassword
+    {
+        public QueryDeletePassword(ServerPasswordSafe serverPasswordSafe, ServerPassword pw) 
+            : base(serverPasswordSafe, pw)
+        {
+        }
+
+        protected override int GetServerPasswordActionType()
+        {
+            return 2;
+        }
+
+    }
+}

@@ -1,0 +1,32 @@
+namespace ApmdbLib.Communication
+{
+    internal class QueryUpdateSafe : Query
+    {
+        private readonly ServerPasswordSafe _safe;
+        public QueryUpdateSafe(ServerPasswordSafe safe)
+        {
+            this._safe = safe;
+        }
+
+        protected override void ApplyRequestSpecificValues(RequestType request)
+        {
+            request.ItemElementName = ItemChoiceType.upsatesafe;
+           
+
+            request.Item = new Safe
+                               {
+                                   avatarid = _safe.AvatarId,
+                                   passwordentries = null,
+                                   passwordhash = _safe.PasswordHash,
+                                   safename = _safe.SafeName,
+                                   syncid = _safe.SyncId,
+                                   uuid = _safe.Uuid
+                               };
+        }
+
+        protected override Response GetQuerySpecificXmlResponse(ResponseType responseFromServer)
+        {
+            return new DefaultResponse(responseFromServer);
+        }
+    }
+}

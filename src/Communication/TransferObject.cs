@@ -1,0 +1,43 @@
+using System;
+using System.Text;
+
+namespace ApmdbLib.Communication
+{
+    public abstract class TransferObject
+    {
+        protected static string Encode(string s)
+        {
+            return EscapeDataString(s);
+        }
+
+        protected static string Encode(float f)
+        {
+            string value = f.ToString();
+            return value.Replace(",", ".");
+        }
+
+        protected string Decode(string s)
+        {
+            return Uri.UnescapeDataString(s);
+        }
+
+        public static string EscapeDataString(string xmlString)
+        {
+            if (xmlString == null) return xmlString;
+            if (xmlString.Length <= 256)
+            {
+                return Uri.EscapeDataString(xmlString);
+            }
+
+            var stringBuilder = new StringBuilder();
+
+            string[] xmlLines = xmlString.Split(new[] {'\n'});
+            foreach (string xmlLine in xmlLines)
+            {
+                stringBuilder.Append(Uri.EscapeDataString(xmlLine + '\n'));
+            }
+
+            return stringBuilder.ToString();
+        }
+    }
+}
