@@ -638,7 +638,7 @@ namespace ApmdbLib
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
 [System.SerializableAttribute()]
-[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrotia.de/secustar/XMLSchema.xsd", IncludeInSchema=false)]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.example/sync/XMLSchema.xsd", IncludeInSchema=false)]
 public enum ItemChoiceType {
     
     accountpasswordrequest,
@@ -662,7 +662,7 @@ public enum ItemChoiceType {
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
 [System.SerializableAttribute()]
-[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrotia.de/secustar/XMLSchema.xsd", IncludeInSchema=false)]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.example/sync/XMLSchema.xsd", IncludeInSchema=false)]
 public enum ItemsChoiceType {
     
     existingsafes,

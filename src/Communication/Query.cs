@@ -14,7 +14,7 @@ namespace ApmdbLib.Communication
 
         protected abstract Response GetQuerySpecificXmlResponse(ResponseType responseFromServer);
 
-        internal Response Send(Uri targetUrl, float clientVersion, string userName, string password, TimeSpan timeout, string language = null)
+        internal Response Send(System.Uri targetUrl, float clientVersion, string userName, string password, TimeSpan timeout, string language = null)
         {
             if (timeout.TotalMilliseconds > int.MaxValue) throw new Exception("Timeout is too long");
             var msTimeout = (int) timeout.TotalMilliseconds;
@@ -64,7 +64,7 @@ namespace ApmdbLib.Communication
             return request;
         }
 
-        private static ResponseType SendXml(RequestType request, Uri targetUrl, int timeout)
+        private static ResponseType SendXml(RequestType request, System.Uri targetUrl, int timeout)
         {
             WebRequest webRequest = WebRequest.Create(targetUrl);
             if (webRequest == null) throw new NullReferenceException("webRequest");

@@ -4,13 +4,13 @@ namespace ApmdbLib.Communication
 {
     public class ServerSettings
     {
-        public Uri Url { get; private set; }
+        public System.Uri Url { get; private set; }
 
         public float ClientVersion { get; private set; }
 
         public TimeSpan TimeOut { get; private set; }
 
-        public ServerSettings(Uri url, float clientVersion, TimeSpan timeOut)
+        public ServerSettings(System.Uri url, float clientVersion, TimeSpan timeOut)
         {
             Url = url;
             ClientVersion = clientVersion;

@@ -18,7 +18,7 @@ namespace ApmdbLib.Communication
 
         protected string Decode(string s)
         {
-            return Uri.UnescapeDataString(s);
+            return System.Uri.UnescapeDataString(s);
         }
 
         public static string EscapeDataString(string xmlString)
@@ -26,7 +26,7 @@ namespace ApmdbLib.Communication
             if (xmlString == null) return xmlString;
             if (xmlString.Length <= 256)
             {
-                return Uri.EscapeDataString(xmlString);
+                return System.Uri.EscapeDataString(xmlString);
             }
 
             var stringBuilder = new StringBuilder();
@@ -34,8 +34,10 @@ namespace ApmdbLib.Communication
             string[] xmlLines = xmlString.Split(new[] {'\n'});
             foreach (string xmlLine in xmlLines)
             {
-                stringBuilder.Append(Uri.EscapeDataString(xmlLine + '\n'));
+                stringBuilder.Append(System.Uri.EscapeDataString(xmlLine + '\n'));
             }
+            // The last line has no line break of its own
+            stringBuilder.Length -= System.Uri.EscapeDataString("\n").Length;
 
             return stringBuilder.ToString();
         }

@@ -1,0 +1,12 @@
+using System;
+
+namespace Help
+{
+    public static class NistDateTimeHelper
+    {
+        public static DateTime Now
+        {
+            get { return DateTime.UtcNow; }
+        }
+    }
+}

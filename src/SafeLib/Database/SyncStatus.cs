@@ -1,0 +1,8 @@
+namespace SafeLib.Database
+{
+    public enum SyncStatus
+    {
+        New,
+        Sync
+    }
+}

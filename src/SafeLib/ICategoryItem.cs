@@ -1,0 +1,9 @@
+namespace SafeLib
+{
+    public interface ICategoryItem
+    {
+        string Uuid { get; }
+
+        string Title { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace SafeLib
+{
+    public interface IDeletableItem
+    {
+        event EventHandler ObjectDeleted;
+
+        void Delete();
+    }
+}
