@@ -620,7 +620,7 @@ namespace ApmdbLib
             {
                 try
                 {
-                    System.Net.NetworkInformation.PingReply reply = ping.Send("www.sylalia.de");
+                    System.Net.NetworkInformation.PingReply reply = ping.Send(Environment.GetEnvironmentVariable("APMDB_PING_HOST") ?? "www.sylalia.de");
                     if (reply == null)
                     {
                         return false;

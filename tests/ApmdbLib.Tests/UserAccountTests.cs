@@ -1,3 +1,4 @@
+using System;
 using System.Net;
 using System.Net.Http;
 using System.Linq;
@@ -106,6 +107,23 @@ namespace ApmdbLib.Tests
             Assert.True(account.DeleteSafe(safe));
             Assert.False(account.DeleteSafe(safe));
             Assert.Empty(_server.Account(account.UserName, "secret").PasswordSafes);
+        }
+
+        [Fact]
+        public void IsServerReachablePingsTheHostOfTheSetting()
+        {
+            UserAccount account = _server.Account("user-unknown", "secret");
+            try
+            {
+                Environment.SetEnvironmentVariable("APMDB_PING_HOST", "127.0.0.1");
+                Assert.True(account.IsServerReachable);
+                Environment.SetEnvironmentVariable("APMDB_PING_HOST", "no-such-host.invalid");
+                Assert.False(account.IsServerReachable);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("APMDB_PING_HOST", null);
+            }
         }
 
         [Fact]
