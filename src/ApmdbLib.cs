@@ -98,7 +98,7 @@ namespace ApmdbLib
         {
             if (_passwords == null)
             {
-                if (ShortPasswords.Any(s => s.Uuid == pw.Id))
+                if (ShortPasswords?.Any(s => s.Uuid == pw.Id) == true)
                 {
                     return UpdatePassword(pw);
                 }
@@ -229,7 +229,7 @@ namespace ApmdbLib
         /// <returns></returns>
         public ServerPassword GetFullPassword(ServerShortPassword serverShortPassword)
         {
-            IList<ServerPassword> passwords = QueryFullPasswords(new List<ServerShortPassword> {serverShortPassword});
+            IList<ServerPassword> passwords = QueryFullPasswords(new List<ServerShortPassword> {serverShortPassword}, null);
             return passwords.FirstOrDefault();
         }
 
@@ -499,10 +499,10 @@ namespace ApmdbLib
                 Response response = query.Send(_serverSettings.Url, _serverSettings.ClientVersion, UserName, Password, _serverSettings.TimeOut);
                 _email = response.Metadata.Email;
                 _authentificationCorrect = response.ResponseIds.Contains(0);
-                bool unknownUser = response.ResponseIds.Contains(2);
+                bool wrongPassword = response.ResponseIds.Contains(2);
                 _emailAuthentificationExpected = response.ResponseIds.Contains(106) || response.ResponseIds.Contains(107);
 
-                return _authentificationCorrect || _emailAuthentificationExpected || unknownUser;   
+                return _authentificationCorrect || _emailAuthentificationExpected || wrongPassword;   
             }
         }
 

@@ -87,7 +87,7 @@ namespace ApmdbLib.Communication
             {
                 using (var sw = new StreamWriter(stream))
                 {
-                    sw.WriteLine("xmldata=");
+                    sw.Write("xmldata=");
                     var s = new XmlSerializer(typeof(RequestType));
                     var stringWriter = new StringWriter();
                     s.Serialize(stringWriter, request);

@@ -15,7 +15,7 @@ namespace ApmdbLib.Communication
         {
             var serverPasswords = new List<ServerPassword>();
             int i = 0;
-            foreach (ItemsChoiceType itemChoiceType in ServerResponse.ItemsElementName)
+            foreach (ItemsChoiceType itemChoiceType in ServerResponse.ItemsElementName ?? new ItemsChoiceType[0])
             {
                 if (itemChoiceType == ItemsChoiceType.safe)
                 {

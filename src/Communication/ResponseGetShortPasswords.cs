@@ -16,7 +16,7 @@ namespace ApmdbLib.Communication
         {
             var shortPasswords = new List<ServerShortPassword>();
             int i = 0;
-            foreach (ItemsChoiceType itemChoiceType in ServerResponse.ItemsElementName)
+            foreach (ItemsChoiceType itemChoiceType in ServerResponse.ItemsElementName ?? new ItemsChoiceType[0])
             {
                 if (itemChoiceType == ItemsChoiceType.shortpasswordinfo)
                 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Linq;
 
@@ -77,7 +78,7 @@ namespace ApmdbLib.Extenstions
         public static float GetFloatValue(this XElement xmlElement)
         {
             string value = xmlElement.GetStringValue();
-            return float.Parse(value);
+            return float.Parse(value, CultureInfo.InvariantCulture);
         }
 
         public static int GetIntValue(this XElement xmlElement)

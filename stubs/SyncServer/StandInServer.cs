@@ -1,6 +1,6 @@
 /*
  * Stand-in for the sync server, which can't be had here. It answers the requests that
- * src/Communication sends (a POST body "xmldata=", a line break and the escaped Request document)
+ * src/Communication sends (a POST body "xmldata=" and the escaped Request document)
  * with Response documents, keeps accounts, safes and password entries in memory, and prints the
  * mails it would send while keeping them in Mails. A GET on the link of a confirmation mail
  * confirms the account's email address.

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
@@ -68,6 +69,21 @@ namespace ApmdbLib.Tests
             Exception notBool = Assert.Throws<Exception>(() => element.GetChild("bad").GetBoolValue());
             Assert.Contains("TRUE or FALSE", notBool.Message);
             Assert.Throws<ArgumentNullException>(() => element.GetStringAttribute("none"));
+        }
+
+        [Fact]
+        public void GetFloatValueReadsADotInACommaCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1.5f, new XElement("value", "1.5").GetFloatValue());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -47,10 +47,19 @@ namespace ApmdbLib.Tests
             ServerPassword fullBank = stored.GetFullPassword(shortPasswords.Single(s => s.Uuid == bank.Uuid));
             Assert.Equal("Bank", fullBank.Title);
             Assert.Equal("Work", fullBank.Category.Title);
+            Assert.Equal("Bank", safe.GetFullPassword(shortPasswords.Single(s => s.Uuid == bank.Uuid)).Title);
             Assert.Equal(new[] { "Bank", "Mail account" }, stored.Passwords.Select(p => p.Title).OrderBy(t => t));
 
             Assert.True(safe.DeletePassword(bank));
             Assert.Equal(mail.Uuid, safe.ShortPasswords.Single().Uuid);
+        }
+
+        [Fact]
+        public void ASafeTheServerDoesNotHoldAnswersFalseAndNull()
+        {
+            var safe = new ServerPasswordSafe("unknown-safe", "Private", "hash", 1, _server.CreatedAccount(), "1");
+            Assert.False(safe.AddOrUpdatePassword(NewPassword("Mail")));
+            Assert.Null(safe.GetFullPassword(new ServerShortPassword("entry", "1")));
         }
     }
 }
