@@ -172,8 +172,8 @@ namespace ApmdbLib
             Response response = query.Send(_userAccount.ServerSettings.Url, _userAccount.ServerSettings.ClientVersion, _userAccount.UserName, _userAccount.Password, _userAccount.ServerSettings.TimeOut);
             if (response.ResponseIds.Contains(300))
             {
-                var spitsResponse = (ResponseGetShortPasswords)response;
-                return spitsResponse.GetShortPasswords();
+                var shortResponse = (ResponseGetShortPasswords)response;
+                return shortResponse.GetShortPasswords();
             }
             Logger.ErrorHandler.LogErrorMessage("Error while querying short password list");
             return null;
@@ -255,19 +255,19 @@ namespace ApmdbLib
         private readonly Uri _uri;
         private ServerIcon _cachedIcon;
 
-        public ServerUri(string uuid, int documtenType, string address, ServerIcon icon)
+        public ServerUri(string uuid, int documentType, string address, ServerIcon icon)
         {
             _uri = icon == null 
                 ? new Uri 
                 { 
                     uuid = uuid, 
-                    type = documtenType, 
+                    type = documentType, 
                     address = address
                 } 
                 : new Uri 
                 { 
                     uuid = uuid, 
-                    type = documtenType, 
+                    type = documentType, 
                     address = address, 
                     icon = icon.GetServerObject()
                 };

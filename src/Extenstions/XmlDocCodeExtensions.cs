@@ -17,24 +17,24 @@ namespace ApmdbLib.Extenstions
 
         public static XmlNode AddChildElementNode(this XmlNode parentNode, string childNodeName, string textContent, string namespaceUri)
         {
-            XmlNode creator = parentNode.OwnerDocument.CreateNode(XmlNodeType.Element, childNodeName, namespaceUri);
-            parentNode.AppendChild(creator);
+            XmlNode childNode = parentNode.OwnerDocument.CreateNode(XmlNodeType.Element, childNodeName, namespaceUri);
+            parentNode.AppendChild(childNode);
 
             XmlNode textNode = parentNode.OwnerDocument.CreateTextNode(textContent);
-            creator.AppendChild(textNode);
-            return creator;
+            childNode.AppendChild(textNode);
+            return childNode;
         }
 
         //Linq
-        public static IEnumerable<XElement> GetChildren(this XElement xmlElement, string chilrendName)
+        public static IEnumerable<XElement> GetChildren(this XElement xmlElement, string childrenName)
         {
-            if (string.IsNullOrEmpty(chilrendName))
-                throw new ArgumentNullException("chilrendName");
+            if (string.IsNullOrEmpty(childrenName))
+                throw new ArgumentNullException("childrenName");
 
-            IEnumerable<XElement> childs = xmlElement.Elements(chilrendName);
+            IEnumerable<XElement> childs = xmlElement.Elements(childrenName);
             if (childs == null)
             {
-                throw new NullReferenceException("No child node '" + chilrendName + "' found.");
+                throw new NullReferenceException("No child node '" + childrenName + "' found.");
             }
             return childs;
         }
