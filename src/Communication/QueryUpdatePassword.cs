@@ -9,7 +9,7 @@ namespace ApmdbLib.Communication
 
         protected override int GetServerPasswordActionType()
         {
-            return 1;
+            return ServerPassword.ACTION_UPDATE;
         }
     }
 }
