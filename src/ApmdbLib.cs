@@ -215,8 +215,7 @@ namespace ApmdbLib
             if (response.ResponseIds.Contains(302))
             {
                 var fullResponse = (ResponseGetFullPasswords)response;
-                IList<ServerPassword> spitsFullPasswords = fullResponse.GetPasswords();
-                return spitsFullPasswords;
+                return fullResponse.GetPasswords();
             }
             Logger.ErrorHandler.LogErrorMessage("Error while downloading full password list");
             return new List<ServerPassword>();
@@ -526,8 +525,7 @@ namespace ApmdbLib
         private bool QueryDeleteUserAccount(string plainPassword)
         {
             Query query = new QueryDeleteUserAccount(this);
-            var pw = plainPassword;
-            Response response = query.Send(_serverSettings.Url, _serverSettings.ClientVersion, UserName, pw, _serverSettings.TimeOut);
+            Response response = query.Send(_serverSettings.Url, _serverSettings.ClientVersion, UserName, plainPassword, _serverSettings.TimeOut);
             _email = response.Metadata.Email;
             return response.ResponseIds.Contains(102);
         }

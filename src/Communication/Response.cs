@@ -26,8 +26,7 @@ namespace ApmdbLib.Communication
 
         internal void ParseMetadata()
         {
-            var meta = new Metadata(ServerResponse.metadata);
-            Metadata = meta;
+            Metadata = new Metadata(ServerResponse.metadata);
         }
 
         internal void ParseResponseIds()

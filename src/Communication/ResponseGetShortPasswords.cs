@@ -35,9 +35,7 @@ namespace ApmdbLib.Communication
                 return new List<ServerShortPassword>();
             }
             return shortPasswordInfos.pwinfo
-                .Select(passwordInfo => new { passwordInfo = passwordInfo, uuid = passwordInfo.uuid })
-                .Select(e => new { info = e, syncid = e.passwordInfo.syncid })
-                .Select(e => new ServerShortPassword(e.info.uuid, e.syncid)).ToList();
+                .Select(passwordInfo => new ServerShortPassword(passwordInfo.uuid, passwordInfo.syncid)).ToList();
         }
 
 

@@ -83,14 +83,12 @@ namespace ApmdbLib.Extenstions
 
         public static int GetIntValue(this XElement xmlElement)
         {
-            var value = (int)xmlElement.GetLongValue();
-            return value;
+            return (int)xmlElement.GetLongValue();
         }
 
         public static uint GetUintValue(this XElement xmlElement)
         {
-            var value = (uint)xmlElement.GetLongValue();
-            return value;
+            return (uint)xmlElement.GetLongValue();
         }
 
         public static string GetStringValue(this XElement xmlElement)
